@@ -1,6 +1,4 @@
-using DG.Tweening;
 using MalbersAnimations;
-using MalbersAnimations.Scriptables;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using RPGM.Gameplay;
 using UnityEngine.Events;
-using RPGM.Core;
 
 public class HitBoxDamage : MonoBehaviour
 {
@@ -31,6 +29,7 @@ public class HitBoxDamage : MonoBehaviour
         if (Col.gameObject.layer == LayerNumber && Manager.Instance.attack)
         {
             Manager.Instance.attack = false;
+            Control.Target = Col.gameObject;
             // A special move fires the event and deals no direct damage.
             if (IsSpecial)
             {
@@ -40,7 +39,6 @@ public class HitBoxDamage : MonoBehaviour
             {
                 Control.GiveDamage(DamageAmount);
             }
-            Control.Target = Col.gameObject;
             Particle.SetActive(true);
             Particle.GetComponent<ParticleSystem>().Play();
             // The hit sound is optional; the particle alone still plays.

@@ -29,6 +29,9 @@ public class LevelManager : MonoBehaviour
 
         GiantTransform.SetActive(false);
         SpecialAttackGiant.SetActive(false);
+
+        LevelInfo level = Levels[GameManager.Instance.CurrentLevel - 1];
+        Reference.ChangeCurrentPlayer(level.usesGiant, level.use1stRobot, level.use2ndRobot, level.use3rdRobot, level.use4thRobot);
     }
 
     public void TaskComplete()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
-using DG.Tweening;
 using UnityEngine.UI;
 
 public class PlayerController : MonoBehaviour {

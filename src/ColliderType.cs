@@ -1,0 +1,11 @@
+/// <summary>
+/// The hit boxes an attack strikes with.
+/// </summary>
+public enum ColliderType
+{
+    RightHand,
+    LeftHand,
+    RightLeg,
+    LeftLeg,
+    Sword
+}

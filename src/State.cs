@@ -1,0 +1,9 @@
+/// <summary>
+/// An enemy's state.
+/// </summary>
+public enum State
+{
+    Patrol,
+    Attack,
+    Dead
+}

@@ -121,6 +121,11 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
+        public static GameObject Find(string name)
+        {
+            return live.FirstOrDefault(go => go.activeInHierarchy && go.name == name);
+        }
+
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return live.FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);

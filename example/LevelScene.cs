@@ -380,8 +380,10 @@ public class LevelScene
         Pack.Event.AddListener(Levels.TaskComplete);
 
         OutOfBounds = Obj("OutOfBounds", root);
+        OutOfBounds.AddComponent<SphereCollider>();
         OutOfBounds.AddComponent<LevelFailedOutOfBoundry>();
         KillZone = Obj("KillZone", root);
+        KillZone.AddComponent<SphereCollider>();
         KillZone.AddComponent<Destroy>();
         Add<ITSspawnerFollow>("TrafficSpawner", root);
 

@@ -21,6 +21,8 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         SceneManager.LoadScene("Test");
+        UnityEngine.Object.Destroy(ConsoliAds.Instance.gameObject);
+        UnityEngine.Object.Destroy(NPBinding.Billing.gameObject);
         Time.timeScale = 1f;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         CrossPlatformInputManager.SetButtonUp("FireBullets");

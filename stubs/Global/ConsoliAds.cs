@@ -18,7 +18,11 @@ public class ConsoliAds : MonoBehaviour
         get
         {
             if (instance == null)
+            {
+                // The SDK lives across scene loads, as on a device.
                 instance = new GameObject("ConsoliAds").AddComponent<ConsoliAds>();
+                DontDestroyOnLoad(instance.gameObject);
+            }
             return instance;
         }
     }

@@ -11,7 +11,11 @@ public static class NPBinding
         get
         {
             if (billing == null)
+            {
+                // The store and its purchases live across scene loads, as on a device.
                 billing = new GameObject("NPBinding").AddComponent<Billing>();
+                Object.DontDestroyOnLoad(billing.gameObject);
+            }
             return billing;
         }
     }

@@ -88,6 +88,15 @@ public class CombatTests : GameTest
     }
 
     [Fact]
+    public void TheSpecialInputStartsASpecialOnTheFrameItGoesDown()
+    {
+        LevelScene scene = Level();
+        UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonDown("Special");
+        Host.Frame();
+        Assert.InRange(scene.Robots[0].GetComponent<Animator>().GetInteger("SpecialBase"), 1, 3);
+    }
+
+    [Fact]
     public void SwapAttackTogglesSwordAndPunchAndTheSwordFollowsTheAttack()
     {
         LevelScene scene = Level();

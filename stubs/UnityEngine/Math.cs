@@ -92,8 +92,7 @@ namespace UnityEngine
 
         static float Wrap(double radians)
         {
-            double degrees = Math.Round(radians * Mathf.Rad2Deg, 4) % 360;
-            return (float)(degrees < 0 ? degrees + 360 : degrees);
+            return (float)((Math.Round(radians * Mathf.Rad2Deg, 4) % 360 + 360) % 360);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -176,9 +175,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        static readonly System.Random generator = new System.Random();
 
         /// <summary>The upper bound is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }

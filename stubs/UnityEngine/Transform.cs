@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public Transform root { get { return parent == null ? this : parent.root; } }
 
-        public int childCount { get { return children.Count; } }
-
         /// <summary>Keeps the world position and rotation, as Unity does.</summary>
         public void SetParent(Transform newParent)
         {

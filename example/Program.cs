@@ -16,7 +16,7 @@ public static class Program
         Host.Frame();
 
         Step("The cutscene plays");
-        Host.Run(scene.Cutscene.DirectorTime > 0 ? (float)scene.Cutscene.DirectorTime + 7f : 7f, 0.1f);
+        Host.Run((float)scene.Cutscene.DirectorTime + 7f, 0.1f);
         Console.WriteLine("cutscene active: " + scene.Cutscene.gameObject.activeSelf + ", music playing: " + scene.Music.isPlaying);
 
         Step("Transform to car");

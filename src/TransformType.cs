@@ -1,9 +1,10 @@
 /// <summary>
-/// The player's form. Robot is named by HealthManager's death check.
+/// The player's form. Robot, named by HealthManager's death check, is the robot form's other
+/// name: Manager and Transformation set that form as Transformer.
 /// </summary>
 public enum TransformType
 {
     Transformer,
     Car,
-    Robot
+    Robot = Transformer
 }

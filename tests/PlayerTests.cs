@@ -116,6 +116,8 @@ public class PlayerTests : GameTest
         Host.Run(2f);
         Assert.True(scene.Health.PlayerDead);
         Assert.False(scene.Manager.Players[0].PlayerControls.activeSelf);
+        Assert.True(scene.Robots[0].GetComponent<Animator>().GetBool("Dead"));
+        Assert.False(scene.Robots[0].enabled || scene.Robots[0].GetComponent<ThirdPersonUserControl>().enabled);
         Assert.Equal(3f, scene.Controller.GameLooseDelay);
         Assert.False(scene.Controller.LevelFailedPanel.activeSelf);
         Host.Run(3f);

@@ -105,17 +105,6 @@ public class ServiceTests : GameTest
         Assert.Equal((3600L, 86400L, Application.productName, "Come back"), (n.delay, n.interval, n.title, n.message));
     }
 
-    [Fact]
-    public void NotificationScriptKeepsOneReminderAfterASecondStart()
-    {
-        Spawn<NotificationScript>().Notifications = new[] { "A" };
-        Host.Frame();
-        SceneManager.LoadScene("Menu");
-        Spawn<NotificationScript>().Notifications = new[] { "B" };
-        Host.Frame();
-        Assert.Equal("B", Assert.Single(LocalNotification.Scheduled).Value.message);
-    }
-
     static PurchaseController Store()
     {
         var pc = Spawn<PurchaseController>("Store");

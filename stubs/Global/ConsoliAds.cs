@@ -27,11 +27,6 @@ public class ConsoliAds : MonoBehaviour
         }
     }
 
-    void Awake()
-    {
-        if (instance == null) instance = this;
-    }
-
     public void HideBanner()
     {
         bannerShown = false;

@@ -6,11 +6,9 @@ namespace PathologicalGames
     public struct Target
     {
         public GameObject gameObject;
-        public Transform transform;
 
         public Target(Transform transform)
         {
-            this.transform = transform;
             gameObject = transform.gameObject;
         }
 

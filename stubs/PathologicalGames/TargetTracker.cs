@@ -1,6 +1,5 @@
-// Stand-in for Path-o-logical Games' TargetTracker: collects trigger entrants on its target layers
-// and tells its listeners about the others.
-using System.Collections.Generic;
+// Stand-in for Path-o-logical Games' TargetTracker: tells its listeners about the trigger entrants
+// that are not on its target layers.
 using UnityEngine;
 
 namespace PathologicalGames
@@ -10,7 +9,6 @@ namespace PathologicalGames
         public delegate void OnNotDetectedDelegate(TargetTracker source, Target target);
 
         public LayerMask targetLayers;
-        public List<Target> targets = new List<Target>();
 
         OnNotDetectedDelegate onNotDetected;
 
@@ -26,11 +24,8 @@ namespace PathologicalGames
 
         void OnTriggerEnter(Collider other)
         {
-            Target target = new Target(other.transform);
-            if ((targetLayers.value & (1 << other.gameObject.layer)) != 0)
-                targets.Add(target);
-            else if (onNotDetected != null)
-                onNotDetected(this, target);
+            if ((targetLayers.value & (1 << other.gameObject.layer)) == 0 && onNotDetected != null)
+                onNotDetected(this, new Target(other.transform));
         }
 
         public override string ToString()

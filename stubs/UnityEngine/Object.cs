@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Object: names, destruction (a destroyed object compares equal to null),
 // DontDestroyOnLoad, Instantiate (copies an object tree) and FindObjectOfType.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -35,8 +34,6 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 
         public override int GetHashCode() { return base.GetHashCode(); }
-
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         /// <summary>Destroys at once, or after t seconds of scaled time.</summary>
         public static void Destroy(Object obj, float t = 0f)
@@ -127,23 +124,13 @@ namespace UnityEngine
         {
             switch (value)
             {
-                case null: return null;
                 case Object o: return map.TryGetValue(o, out Object mapped) ? mapped : o;
-                case string _: return value;
                 case Array array:
                     Array newArray = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
                     for (int i = 0; i < array.Length; i++) newArray.SetValue(CopyValue(array.GetValue(i), map), i);
                     return newArray;
-                case IList list when value.GetType().IsGenericType:
-                    var newList = (IList)Activator.CreateInstance(value.GetType());
-                    foreach (object item in list) newList.Add(CopyValue(item, map));
-                    return newList;
+                default: return value;
             }
-            Type type = value.GetType();
-            if (type.IsPrimitive || type.IsEnum || !type.IsSerializable) return value;
-            object copy = Activator.CreateInstance(type, true);
-            CopyFields(value, copy, map);
-            return copy;
         }
     }
 }

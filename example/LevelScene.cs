@@ -21,7 +21,7 @@ public class LevelScene
     public LevelManager Levels;
     public Manager Manager;
     public HealthManager Health;
-    public PlayerController[] Robots = new PlayerController[3];
+    public PlayerController[] Robots = new PlayerController[4];
     public PlayerController GiantRobot;
     public Button TransformButton, SwapButton, GiantButton, SpecialButton, FireModeButton, SwapAttackButton;
     public ButtonHandler FireButton;
@@ -167,6 +167,7 @@ public class LevelScene
         for (int i = 0; i < 4; i++)
             Levels.Levels[i] = new LevelManager.LevelInfo { LevelName = "Level " + (i + 1), use1stRobot = true, use2ndRobot = i > 0 };
         Levels.Levels[3].usesGiant = true;
+        Levels.Levels[3].use4thRobot = true;
         Levels.Reference = Manager;
         Levels.HealthReference = Health;
         Levels.GiantTransform = GiantButton.gameObject;

@@ -20,7 +20,7 @@ public class GA_TestLogEvents : MonoBehaviour
         get
         {
             // Used to ensure only one instance of this class exists - cont.
-            if (instance == null)
+            if (ReferenceEquals(instance, null))
             {
                 instance = new GA_TestLogEvents();
             }

@@ -157,10 +157,8 @@ public class HealthManager : MonoBehaviour
                         Manager.Instance.Giant.TransformedObject.GetComponent<PlayerController>().enabled = false;
                         if (blast)
                         {
-                            // The blast spawns at the current player's Player transform even
-                            // though the giant's TransformedObject is the one dying.
-                            GameObject F = Instantiate(blast, Manager.Instance.Players[Manager.Instance.PlayerIndex].Player.transform.position,
-                                Manager.Instance.Players[Manager.Instance.PlayerIndex].Player.transform.rotation);
+                            GameObject F = Instantiate(blast, Manager.Instance.Giant.TransformedObject.transform.position,
+                                Manager.Instance.Giant.TransformedObject.transform.rotation);
                             Destroy(F, 2f);
                         }
                         foreach (GameObject o in this.bulletParticles)

@@ -261,8 +261,8 @@ public class Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first three Players entries get a status here, so Players needs at least three
-    /// entries or this throws.
+    /// The first four Players entries get a status here, so Players needs at least four entries or
+    /// this throws.
     /// </summary>
     public void ChangeCurrentPlayer(
         bool GiantRobot,
@@ -276,6 +276,7 @@ public class Manager : MonoBehaviour
         Players[0].status = FirstRobot;
         Players[1].status = SecondRobot;
         Players[2].status = ThirdRobot;
+        Players[3].status = FourthRobot;
     }
 
     public void ActiveGiant()

@@ -447,9 +447,10 @@ public class PlayerController : MonoBehaviour {
 				groundShooting = true;
 				anime.SetBool ("Shoot", true);
 
-				{
-					// Runs every frame the button is held, dealing DamageShooting each time to the
-					// last object the raycast hit.
+				// Deals DamageShooting fireRate times a second while the button is held, to what
+				// the raycast last hit.
+				if (Time.time >= nextFireTime) {
+					nextFireTime = Time.time + 1f / fireRate;
 					GiveDamage (DamageShooting);
 				}
 
@@ -537,6 +538,8 @@ public class PlayerController : MonoBehaviour {
 				{
 					bulletSpawnPoint.localEulerAngles = Vector3.zero;
 				}
+			} else {
+				Target = null;
 			}
 		}
 
@@ -675,6 +678,8 @@ public class PlayerController : MonoBehaviour {
 		// 1 indexes SpecialAnimationOverrideController, so that array needs at least
 		// maxSpecialState entries.
 		int Num = UnityEngine.Random.Range (1, maxSpecialState + 1);
+		if (chacheIndexforSpecial > 0)
+			RemoveAllListenerForSpecial ();
 		chacheIndexforSpecial = Num;
 		//Set Damage Here
 		HitBoxDamageCache [GiveIndex (SpecialAnimationOverrideController [Num-1].Type)].TriggerEnter.AddListener (() => 
@@ -711,6 +716,8 @@ public class PlayerController : MonoBehaviour {
 	}
 	public void SpecialAttack(int Num)
 	{
+		if (chacheIndexforSpecial > 0)
+			RemoveAllListenerForSpecial ();
 		chacheIndexforSpecial = Num;
 		//Set Damage Here
 		HitBoxDamageCache [GiveIndex (SpecialAnimationOverrideController [Num-1].Type)].TriggerEnter.AddListener (() => 

@@ -93,7 +93,7 @@ public class Transformation : MonoBehaviour
                 case TransformType.Car:
                     // Eases toward the target each frame. With time 2 at 60 fps the factor is
                     // about 0.033, so roughly 3% of the remaining gap closes per frame.
-                    transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, time * Time.deltaTime);
+                    transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one * minScale, time * Time.deltaTime);
                     break;
                 case TransformType.Transformer:
                     transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one * maxScale, time * Time.deltaTime);

@@ -39,17 +39,21 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void ShootingModeDamagesWhatTheGunAimsAtEveryFrameTheButtonIsHeld()
+    public void ShootingModeDamagesWhatTheGunAimsAtAtTheFireRateUntilItAimsAway()
     {
         LevelScene scene = Level();
         ShootingBehaviour enemy = Enemy(scene, 10);
+        enemy.Health = 1000f;
         scene.AttackDropdown.value = 1;
         scene.Robots[0].UpdateEnum(scene.AttackDropdown);
         scene.FireModeButton.onClick.Invoke();
         scene.FireButton.SetDownState();
-        Host.Run(0.04f);
-        Assert.Equal(40f, enemy.Health);
+        Host.Run(0.7f);
+        Assert.Equal(880f, enemy.Health);
         Assert.True(scene.Robots[0].bullets.isPlaying);
+        enemy.transform.position = new Vector3(50, 0, 10);
+        Host.Run(1f);
+        Assert.Equal(880f, enemy.Health);
         scene.FireButton.SetUpState();
         Host.Frame();
         Assert.False(scene.Robots[0].bullets.isPlaying);
@@ -62,6 +66,8 @@ public class CombatTests : GameTest
         PlayerController robot = scene.Robots[0];
         ShootingBehaviour enemy = Enemy(scene, 50);
         enemy.Health = 1000f;
+        UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonDown("Special");
+        Host.Frame();
         scene.SpecialButton.onClick.Invoke();
         int special = robot.chacheIndexforSpecial;
         PlayerController.AnimationOverride move = robot.SpecialAnimationOverrideController[special - 1];
@@ -76,8 +82,12 @@ public class CombatTests : GameTest
         robot.SendMessage("ActivateEffect", null);
         Assert.Equal(move.Effect != null, Object.FindObjectOfType<DestroyItself>() != null);
         robot.SendMessage("RemoveAllListenerForSpecial", null);
-        scene.Manager.attack = true;
-        Strike(box, enemy);
+        foreach (HitBoxDamage each in robot.HitBoxDamageCache)
+        {
+            each.IsSpecial = true;
+            scene.Manager.attack = true;
+            Strike(each, enemy);
+        }
         Assert.Equal(1000f - move.Damage, enemy.Health);
 
         Host.Run(4.9f);

@@ -49,7 +49,7 @@ public class PlayerTests : GameTest
     {
         LevelScene scene = Level();
         PlayerStuff[] players = scene.Manager.Players;
-        Assert.True(players[0].status && players[1].status && scene.Manager.Giant.status);
+        Assert.True(players[0].status && players[1].status && players[3].status && scene.Manager.Giant.status);
         Assert.False(players[2].status);
         players[0].Player.transform.position = new Vector3(3, 0, 7);
 

@@ -1,11 +1,13 @@
+using UnityEngine;
+
 /// <summary>
 /// Unity sends these callbacks only when this object has a Renderer.
 /// </summary>
-public class ActiveDeactive : UnityEngine.MonoBehaviour {
+public class ActiveDeactive : MonoBehaviour {
     private void OnBecameInvisible() {
-        UnityEngine.MonoBehaviour.print("Invisible");
+        print("Invisible");
     }
     private void OnBecameVisible() {
-        UnityEngine.MonoBehaviour.print("Visible");
+        print("Visible");
     }
 }

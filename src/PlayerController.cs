@@ -696,7 +696,7 @@ public class PlayerController : MonoBehaviour {
 		if (SpecialAnimationOverrideController [chacheIndexforSpecial - 1].Effect == null)
 			return;
 
-		GameObject Effect = Instantiate (SpecialAnimationOverrideController [chacheIndexforSpecial - 1].Effect, transform.position + offset, transform.rotation) as GameObject;
+		Instantiate (SpecialAnimationOverrideController [chacheIndexforSpecial - 1].Effect, transform.position + offset, transform.rotation);
 
 	}
 	public void ActivateCharacterEffect()
@@ -797,7 +797,7 @@ public class PlayerController : MonoBehaviour {
 			// Unity only accepts a non-kinematic Rigidbody on a MeshCollider that is convex, so
 			// this is set before the Rigidbody is added.
 			other.gameObject.GetComponent<MeshCollider> ().convex = true;
-			other.gameObject.gameObject.AddComponent<Rigidbody>();
+			other.gameObject.AddComponent<Rigidbody>();
 			other.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 5 , other.gameObject.GetComponent<MeshCollider>().bounds.center, ForceMode.Impulse);
 			// Knocked props are removed after 6 seconds.
 			Destroy (other.gameObject, 6);

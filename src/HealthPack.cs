@@ -4,13 +4,13 @@ public class HealthPack : MonoBehaviour
 {
     public UnityEngine.Events.UnityEvent Event;
 
-    bool tmp;
+    bool used;
     void OnTriggerEnter(Collider Col)
     {
-        // tmp latches after the first layer 10 entry, so Event fires at most once.
-        if(Col.gameObject.layer == 10 && !tmp)
+        // used latches after the first layer 10 entry, so Event fires at most once.
+        if(Col.gameObject.layer == 10 && !used)
         {
-            tmp = true;
+            used = true;
             Event.Invoke();
         }
     }

@@ -125,14 +125,14 @@ public class Transformation : MonoBehaviour
         {
             SwapButton.SetActive(false);
 
-            // temp refers to the car's Transform itself, so it can still be read after the car is
-            // hidden.
-            Transform temp = TransformedPlayer.transform;
+            // carTransform refers to the car's Transform itself, so it can still be read after the
+            // car is hidden.
+            Transform carTransform = TransformedPlayer.transform;
 
             TransformedPlayer.SetActive(false);
 
             // Only yaw is copied, so the animation stands upright even when the car was tilted.
-            UpdateTransform(temp, transform, true);
+            UpdateTransform(carTransform, transform, true);
              
             _animator.Play(CarToTransformer);
             // Handling the tranformation
@@ -306,25 +306,25 @@ public class Transformation : MonoBehaviour
     }
 
     /// <summary>
-    /// tmp alternates calls: the first applies the giant health boost, the next reverts it, and so
-    /// on.
+    /// giantApplied alternates calls: the first applies the giant health boost, the next reverts
+    /// it, and so on.
     /// </summary>
-    bool tmp = false;
+    bool giantApplied = false;
     public IEnumerator ReferenceCalling()
     {
         Manager.Instance.TransformButton.gameObject.SetActive(false);
         // The boost or revert lands 5 seconds after the giant transform starts.
         yield return new WaitForSeconds(5f);
 
-        if (!tmp)
+        if (!giantApplied)
         {
-            LevelManager.Instance.UpdateInfoOnGiant(tmp);
-            tmp = true;
+            LevelManager.Instance.UpdateInfoOnGiant(giantApplied);
+            giantApplied = true;
         }
         else
         {
-            LevelManager.Instance.UpdateInfoOnGiant(tmp);
-            tmp = false;
+            LevelManager.Instance.UpdateInfoOnGiant(giantApplied);
+            giantApplied = false;
         }
     }
 }

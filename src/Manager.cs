@@ -257,7 +257,6 @@ public class Manager : MonoBehaviour
     public void SetEnum(TransformType NextType)
     {
         CurrentType = NextType;
-        return;
     }
 
     /// <summary>

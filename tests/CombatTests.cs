@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 12: attacks, the special, weapons, animation events, the enemy wave and the level's tasks.</summary>
+/// <summary>Attacks, the special, weapons, animation events, the enemy wave and the level's tasks.</summary>
 public class CombatTests : GameTest
 {
     static ShootingBehaviour Enemy(LevelScene scene, float z)

@@ -2,7 +2,7 @@ using MalbersAnimations;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 6: transforming, swapping, the giant, damage, death, revive and healing.</summary>
+/// <summary>Transforming, swapping, the giant, damage, death, revive and healing.</summary>
 public class PlayerTests : GameTest
 {
     [Fact]

@@ -9,7 +9,7 @@ using VoxelBusters.NativePlugins;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 18 to 22: analytics, leaderboard, notification, purchases and save data.</summary>
+/// <summary>Analytics, leaderboard, notification, purchases and save data.</summary>
 public class ServiceTests : GameTest
 {
     public ServiceTests()

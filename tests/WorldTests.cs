@@ -6,7 +6,7 @@ using UnityStandardAssets.Utility;
 using Xunit;
 using A = UnityStandardAssets.Utility.TimedObjectActivator;
 
-/// <summary>Jobs 13 to 17: cutscene and fader, bounds and kill zone, timed helpers, spawner follow, logs.</summary>
+/// <summary>Cutscene and fader, bounds and kill zone, timed helpers, spawner follow, logs.</summary>
 public class WorldTests : GameTest
 {
     static ShootingBehaviour Enemy(int layer)

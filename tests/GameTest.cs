@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         SceneManager.LoadScene("Test");
         UnityEngine.Object.Destroy(ConsoliAds.Instance.gameObject);
         UnityEngine.Object.Destroy(NPBinding.Billing.gameObject);
+        UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<PurchaseController>()?.gameObject);
         Time.timeScale = 1f;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         CrossPlatformInputManager.SetButtonUp("FireBullets");

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using VoxelBusters.NativePlugins;
 using Xunit;
-using Object = UnityEngine.Object;
 
 /// <summary>Analytics, leaderboard, notification, purchases and save data.</summary>
 public class ServiceTests : GameTest
@@ -19,7 +18,6 @@ public class ServiceTests : GameTest
         PlayGamesPlatform.Instance.SignOut();
         PlayGamesPlatform.Instance.Scores.Clear();
         NPSettings.Billing.Products = new[] { new BillingProduct { ProductIdentifier = "noads" }, new BillingProduct { ProductIdentifier = "coins" } };
-        Object.Destroy(Object.FindObjectOfType<PurchaseController>()?.gameObject);
     }
 
     [Fact]
@@ -127,7 +125,6 @@ public class ServiceTests : GameTest
         pc.BuyProduct(0);
         Assert.True(ConsoliAds.Instance.hideAds);
         Assert.False(ConsoliAds.Instance.bannerShown);
-        Object.Destroy(pc.gameObject);
     }
 
     [Fact]
@@ -141,7 +138,6 @@ public class ServiceTests : GameTest
         Raise("DidFinishProductPurchaseEvent", Tx(eBillingTransactionState.FAILED, eBillingTransactionVerificationState.SUCCESS));
         Raise("DidFinishProductPurchaseEvent", new object[] { null });
         Assert.False(ConsoliAds.Instance.hideAds || !ConsoliAds.Instance.bannerShown);
-        Object.Destroy(pc.gameObject);
     }
 
     [Fact]
@@ -155,7 +151,6 @@ public class ServiceTests : GameTest
         NPBinding.Billing.MarkBought("noads");
         pc.RestoreProduct();
         Assert.True(ConsoliAds.Instance.hideAds && !ConsoliAds.Instance.bannerShown);
-        Object.Destroy(pc.gameObject);
     }
 
     [Fact]
@@ -168,7 +163,6 @@ public class ServiceTests : GameTest
         NPBinding.Billing.MarkBought("noads");
         pc.BuyProduct(0);
         Assert.True(ConsoliAds.Instance.hideAds);
-        Object.Destroy(pc.gameObject);
     }
 
     [Fact]
